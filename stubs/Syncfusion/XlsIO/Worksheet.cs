@@ -41,8 +41,12 @@ internal class Range(IXLRange range) : IRange
 
     public Comment? Comment => range.FirstCell().HasComment ? new Comment(range.FirstCell()) : null;
 
+    /// <summary>
+    /// A cell holds one comment, so adding to a cell that has one throws.
+    /// </summary>
     public Comment AddComment()
     {
+        if (range.FirstCell().HasComment) throw new InvalidOperationException("The cell has a comment already.");
         range.FirstCell().CreateComment();
         return new Comment(range.FirstCell());
     }
