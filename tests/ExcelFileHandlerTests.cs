@@ -53,6 +53,23 @@ public class ExcelFileHandlerTests
     }
 
     [Fact]
+    public void SavingBackToTheFileLeavesOnlyTheSavedWorkbook()
+    {
+        var path = CopySample();
+        using (var handler = new ExcelFileHandler(path, FileMode.Open))
+        {
+            handler.DefaultConfigureExcel();
+            handler.GetWorksheet(0).Range["B2"].Text = "Locked";
+            handler.SaveFileStream();
+        }
+
+        using var reopened = new ExcelFileHandler(path, FileMode.Open);
+        reopened.DefaultConfigureExcel();
+
+        Assert.Equal("Locked", reopened.GetWorksheet(0).Range["B2"].Text);
+    }
+
+    [Fact]
     public void TableStylesShareTheBaseAndDifferInAlignment()
     {
         using var handler = OpenSample();

@@ -39,7 +39,8 @@ public class ExcelFileHandler : IDisposable
 
     public void SaveFileStream()
     {
-        // Writes at the current stream position, after whatever the stream already holds.
+        // Empties the file first (which also rewinds the stream), so it holds just the saved workbook.
+        FileStream.SetLength(0);
         Workbook.SaveAs(FileStream);
     }
 
