@@ -17,8 +17,16 @@ public class ExcelFileHandler : IDisposable
         FileStream = new FileStream(path, FileMode.Create);
         ExcelEngine = new ExcelEngine();
         // The stream is left at the end of the copied data; DefaultConfigureExcel rewinds it
-        // before opening.
-        source.CopyTo(FileStream);
+        // before opening. A failed copy releases the file and engine, as the caller gets no handler.
+        try
+        {
+            source.CopyTo(FileStream);
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
     public ExcelFileHandler(string fileVirtualPath, FileMode fileMode)
